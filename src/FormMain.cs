@@ -684,6 +684,7 @@ namespace CydeRel
 				{
 					return;
 				}
+				currentBrowser.Document.Window.Error += new HtmlElementErrorEventHandler(Window_Error);
 				SyncCookieToCC(currentBrowser);
 				
 			}
@@ -771,6 +772,24 @@ namespace CydeRel
 			// order.
 			BeginInvoke(dcn, new object[] { URL });
 			
+		}
+
+		//新建Tab并打开URL
+		private void CreateBrowserNavigate(string URL)
+		{
+			TabPage NewPage = new TabPage(URL);
+			WebBrowserA WebBrowser1 = new WebBrowserA();
+			WebBrowser1.Dock = DockStyle.Fill;
+			WebBrowser1.Navigated += new WebBrowserNavigatedEventHandler(WebBrowser1_Navigated);
+			WebBrowser1.DocumentCompleted += new WebBrowserDocumentCompletedEventHandler(WebBrowser1_DocumentCompleted);
+			WebBrowser1.StatusTextChanged += new EventHandler(WebBrowser1_StatusTextChanged);
+			WebBrowser1.DocumentTitleChanged += new EventHandler(WebBrowser1_DocumentTitleChanged);
+			WebBrowser1.Quit += new EventHandler(WebBrowser1_Quit);
+			WebBrowser1.NewWindow3 += new DWebBrowserEvents2_NewWindow3EventHandler(axBrowser_NewWindow3);
+			WebBrowser1.BeforeNavigate2 += new DWebBrowserEvents2_BeforeNavigate2EventHandler(axBrowser_BeforeNavigate2);
+			NewPage.Controls.Add(WebBrowser1);
+			AddTabpage(NewPage);
+			WebBrowser1.Navigate(URL);
 		}
 
 		//添加Tab
