@@ -234,13 +234,16 @@ namespace CydeRel
             AlvafenProtocol.UserAgent = ComboBoxUserAgent.Text.Trim();
             mykey.SetValue("UserAgent", AlvafenProtocol.UserAgent);
             mykey.Close();
-            // Dispose closes the dialog without setting a DialogResult.
+            // Close ends the dialog (FormClosed re-enables the main window, which Mono needs) and
+            // Dispose frees it; no DialogResult is set.
+            this.Close();
             this.Dispose();
         }
         #endregion
 
         private void ButtonCancel_Click(object sender, EventArgs e)
         {
+            this.Close();
             this.Dispose();
         }
 
