@@ -234,8 +234,8 @@ namespace CydeRel
             AlvafenProtocol.UserAgent = ComboBoxUserAgent.Text.Trim();
             mykey.SetValue("UserAgent", AlvafenProtocol.UserAgent);
             mykey.Close();
-            // Close ends the dialog (FormClosed re-enables the main window, which Mono needs) and
-            // Dispose frees it; no DialogResult is set.
+            // Close ends the dialog, so ShowDialog returns Cancel (its FormClosed also re-enables the
+            // main window, which Mono needs), and Dispose frees it.
             this.Close();
             this.Dispose();
         }
