@@ -658,8 +658,8 @@ namespace CydeRel
 									CookieValue = CookieValue + cookieAKeyValue[i];
 								}
 							}
-							// The value is URL-encoded before it goes into the cookie container.
-							Cookie ck = new Cookie(CookieKey, HttpUtility.UrlEncode(CookieValue));
+							// The value goes into the cookie container as the page holds it.
+							Cookie ck = new Cookie(CookieKey, CookieValue);
 							AlvafenProtocol.cc.AddCookie(CCU, ck);
 						}
 					}
@@ -817,10 +817,11 @@ namespace CydeRel
 
 		private void WebBrowser1_Quit(object sender, EventArgs e)
 		{
-			// This removes the selected tab, which is not necessarily the tab whose browser quit.
-			// If none are left, a blank tab is added.
-			TabPage CurrPage = TabMain.SelectedTab;
+			// This removes and disposes the tab whose browser quit. If none are left, a blank tab
+			// is added.
+			TabPage CurrPage = (sender as WebBrowserA).Parent as TabPage;
 			TabMain.TabPages.Remove(CurrPage);
+			CurrPage.Dispose();
 			if(TabMain.TabPages.Count<1)
 			{
 				AddTabBrowser("about:blank");
@@ -1115,7 +1116,7 @@ namespace CydeRel
 			{
 				// This reopens the URL closed most recently and removes the newest undo entry. The
 				// button is disabled once the list is empty.
-				AddTabBrowser(LastClosedURL);
+				AddTabBrowser(ToolStripSplitButtonUndo.DropDownItems[ToolStripSplitButtonUndo.DropDownItems.Count-1].ToolTipText);
 				ToolStripSplitButtonUndo.DropDownItems.RemoveAt(ToolStripSplitButtonUndo.DropDownItems.Count-1);
 				if(ToolStripSplitButtonUndo.DropDownItems.Count<1)
 				{
@@ -1894,7 +1895,8 @@ namespace CydeRel
 				{
 					TabPage CurrPage = TabMain.SelectedTab;
 					TabMain.TabPages.Remove(CurrPage);
-					// The browser control is detached before the page is disposed.
+					// The browser control is disposed and detached before the page is disposed.
+					CurrPage.Controls[0].Dispose();
 					CurrPage.Controls.Clear();
 					CurrPage.Dispose();
 				}

@@ -23,19 +23,30 @@ namespace CydeRel.Tests
 				ToolStripSplitButton Undo = Helpers.Field<ToolStripSplitButton>(Main, "ToolStripSplitButtonUndo");
 				Helpers.Field<ToolStripButton>(Main, "ToolStripButtonNew").PerformClick();
 				Helpers.Pump(() => Tabs.TabCount == 2);
-				Assert.Equal(1, Tabs.SelectedIndex);
+				Helpers.Field<ToolStripButton>(Main, "ToolStripButtonNew").PerformClick();
+				Helpers.Pump(() => Tabs.TabCount == 3);
+				Assert.Equal(2, Tabs.SelectedIndex);
 
+				URLBox.Text = "http://first.test/";
+				WebBrowserA Closed = Helpers.SelectedBrowser(Main);
+				DoubleClick(Tabs);
+				Assert.True(Closed.IsDisposed);
 				URLBox.Text = "http://closed.test/";
 				DoubleClick(Tabs);
 				Assert.Equal(1, Tabs.TabCount);
 				Assert.True(Undo.Enabled);
-				Assert.Equal("http://closed.test/", Undo.DropDownItems[0].ToolTipText);
+				Assert.Equal("http://closed.test/", Undo.DropDownItems[1].ToolTipText);
+				// Each press reopens the newest entry left.
 				Undo.PerformButtonClick();
 				Helpers.Pump(() => Tabs.TabCount == 2);
+				Undo.PerformButtonClick();
+				Helpers.Pump(() => Tabs.TabCount == 3);
 				Assert.Equal("http://closed.test/", Tabs.TabPages[1].Text);
+				Assert.Equal("http://first.test/", Tabs.TabPages[2].Text);
 				Assert.False(Undo.Enabled);
 
 				// The last tab is blanked, not closed; its page still goes to the list.
+				Tabs.TabPages.RemoveAt(2);
 				Tabs.TabPages.RemoveAt(1);
 				URLBox.Text = "http://last.test/";
 				DoubleClick(Tabs);
@@ -63,10 +74,14 @@ namespace CydeRel.Tests
 				Helpers.Pump(() => Tabs.TabCount == 2);
 				Assert.Equal("http://popup.test/", Tabs.TabPages[1].Text);
 
-				Tabs.SelectedIndex = 1;
+				// The background tab that quits is closed, not the selected one.
+				Tabs.SelectedIndex = 0;
+				WebBrowserA Popup = (WebBrowserA)Tabs.TabPages[1].Controls[0];
 				object[] WindowClosing = { false, false };
-				Helpers.Call(Helpers.SelectedBrowser(Main), "axBrowser_WindowClosing", WindowClosing);
+				Helpers.Call(Popup, "axBrowser_WindowClosing", WindowClosing);
 				Assert.Equal(1, Tabs.TabCount);
+				Assert.Equal("about:blank", Tabs.TabPages[0].Text);
+				Assert.True(Popup.IsDisposed);
 
 				Helpers.Field<ToolStripMenuItem>(Main, "ToolStripMenuItemSponsor").PerformClick();
 				Helpers.Pump(() => Tabs.TabCount == 2);
