@@ -385,7 +385,7 @@ namespace CydeRel
 			string[] FolderArr = Directory.GetDirectories(FavPath);
 			foreach(string Folder in FolderArr)
 			{
-				string Dir = Path.GetFileNameWithoutExtension(Folder);
+				string Dir = Path.GetFileName(Folder);
 				ToolStripMenuItem InnerFavoritesItem = new ToolStripMenuItem(Dir);
 				InnerFavoritesItem.Image = CydeRel.Properties.Resources.folder;
 				InnerFavoritesItem.ToolTipText = Folder;
@@ -641,7 +641,7 @@ namespace CydeRel
 						string[] cookieAKeyValue = cookieA.Split('=');
 						string CookieKey = cookieAKeyValue[0].Trim();
 						//有server-set-cookie的cookieContainer中不再次添加
-						if (cookieContainerStr.IndexOf(CookieKey) < 0)
+						if (("; " + cookieContainerStr).IndexOf("; " + CookieKey + "=") < 0)
 						{
 							string CookieValue = "";
 							if (cookieAKeyValue.Length > 1)
@@ -1146,6 +1146,7 @@ namespace CydeRel
 			// always turn it off.
 			if(!ProxyButton.Checked && string.IsNullOrEmpty(AlvafenProtocol.CurrentProxy))
 			{
+				rk.Close();
 				return;
 			}
 			ProxyButton.Checked = !ProxyButton.Checked;
@@ -1175,6 +1176,7 @@ namespace CydeRel
 			// a chosen server.
 			if(!ProxyButton.Checked && string.IsNullOrEmpty(AlvafenProtocol.CurrentAlvafenProxy))
 			{
+				rk.Close();
 				return;
 			}
 			ProxyButton.Checked = !ProxyButton.Checked;
@@ -1942,11 +1944,20 @@ namespace CydeRel
 					string[] Files = Directory.GetFiles(path);
 					// Only files directly in the cache folder are deleted; subfolders are left
 					// alone.
+					// A file in use is skipped, and the status says so.
+					bool InUse = false;
 					foreach (string file in Files)
 					{
-						File.Delete(file);
+						try
+						{
+							File.Delete(file);
+						}
+						catch (IOException)
+						{
+							InUse = true;
+						}
 					}
-					DisplayStatusText("Cache files deleted.");
+					DisplayStatusText(InUse ? "Cache files in use were not deleted." : "Cache files deleted.");
 				}
 			}
 			catch (Exception)

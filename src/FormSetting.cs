@@ -64,6 +64,9 @@ namespace CydeRel
             // A zero handle applies the option to the process-wide WinINet settings rather than to
             // one session, so every WinINet request in this process picks up the change.
             bool iReturn = InternetSetOption(IntPtr.Zero, INTERNET_OPTION_PROXY, intptrStruct, Marshal.SizeOf(struct_IPI));
+            Marshal.FreeHGlobal(struct_IPI.proxy);
+            Marshal.FreeHGlobal(struct_IPI.proxyBypass);
+            Marshal.FreeCoTaskMem(intptrStruct);
         }
         #endregion
         public FormSetting()
