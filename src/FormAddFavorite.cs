@@ -22,7 +22,7 @@ namespace CydeRel
             // name as ReadFavoritesDisplayLinks gives it.
             foreach (string strFolder in ComboBoxFolder.Items)
             {
-                if (Path.GetFileNameWithoutExtension(strFolder) == FolderName)
+                if (Path.GetFileName(strFolder) == FolderName)
                 {
                     ComboBoxFolder.SelectedItem = strFolder;
                     break;
