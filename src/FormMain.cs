@@ -1024,7 +1024,7 @@ namespace CydeRel
 		}
 
 		//ToolStrip按钮-Home
-		private void toolStripButton1_Click(object sender, System.EventArgs e)
+		private void ToolStripButtonHome_Click(object sender, System.EventArgs e)
 		{
 			CurrentBrowser.GoHome();
 		}
@@ -1683,7 +1683,7 @@ namespace CydeRel
 			this.ToolStripButtonHome.Name = "ToolStripButtonHome";
 			this.ToolStripButtonHome.Size = new System.Drawing.Size(23, 22);
 			this.ToolStripButtonHome.Text = "Home";
-			this.ToolStripButtonHome.Click += new System.EventHandler(this.toolStripButton1_Click);
+			this.ToolStripButtonHome.Click += new System.EventHandler(this.ToolStripButtonHome_Click);
 			// 
 			// toolStripSeparator2
 			// 
