@@ -712,7 +712,7 @@ namespace CydeRel
 		{
 			if(StatusStripMain.InvokeRequired)
 			{
-				dd DisplayStatus = new dd(DisplayStatusText);
+				DelegateString DisplayStatus = new DelegateString(DisplayStatusText);
 				this.Invoke(DisplayStatus, new object[]{StatusText});
 			}
 			else
@@ -728,8 +728,8 @@ namespace CydeRel
 		{
 			if(this.ToolStripURL.InvokeRequired)
 			{
-				dd dels = new dd(AddNavigatedURLHistory);
-				this.Invoke(dels,new object[]{URL});
+				DelegateString AddHistory = new DelegateString(AddNavigatedURLHistory);
+				this.Invoke(AddHistory,new object[]{URL});
 				return;
 			}
 			else
@@ -756,11 +756,11 @@ namespace CydeRel
 			thread.Start(URL);
 
 		}
-		delegate void dd(string s);
+		delegate void DelegateString(string s);
 
 		private void DelegateCreateNavigate(Object URL)
 		{
-			dd dcn = CreateBrowserNavigate;
+			DelegateString CreateNavigate = CreateBrowserNavigate;
             // BeginInvoke throws if the form has no handle yet. This matters for the constructor's
             // first tab, which is requested before the form is shown.
             while (!this.IsHandleCreated)
@@ -770,7 +770,7 @@ namespace CydeRel
             }
 			// BeginInvoke does not wait, so several tabs requested together may be added in any
 			// order.
-			BeginInvoke(dcn, new object[] { URL });
+			BeginInvoke(CreateNavigate, new object[] { URL });
 			
 		}
 
@@ -891,7 +891,7 @@ namespace CydeRel
 		{
 			if(this.ToolStripURL.InvokeRequired)
 			{
-				dd3 CurrentURL = new dd3(GetCurrentURL);
+				DelegateGetString CurrentURL = new DelegateGetString(GetCurrentURL);
 				return (string)this.Invoke(CurrentURL);
 			}
 			else
@@ -904,8 +904,8 @@ namespace CydeRel
 		{
 			if(this.ToolStripURL.InvokeRequired)
 			{
-				dd now = new dd(UpdateURLText);
-				this.Invoke(now, new object[]{URLText});
+				DelegateString UpdateURL = new DelegateString(UpdateURLText);
+				this.Invoke(UpdateURL, new object[]{URLText});
 			}
 			else
 			{
@@ -917,8 +917,8 @@ namespace CydeRel
 		{
 			if(this.ToolStripURL.InvokeRequired)
 			{
-				dd2 now = new dd2(EnableToolStripButtonBack);
-				this.Invoke(now, new object[]{IsEnable});
+				DelegateBool EnableBack = new DelegateBool(EnableToolStripButtonBack);
+				this.Invoke(EnableBack, new object[]{IsEnable});
 			}
 			else
 			{
@@ -930,8 +930,8 @@ namespace CydeRel
 		{
 			if(this.ToolStripURL.InvokeRequired)
 			{
-				dd2 now = new dd2(EnableToolStripButtonForward);
-				this.Invoke(now, new object[]{IsEnable});
+				DelegateBool EnableForward = new DelegateBool(EnableToolStripButtonForward);
+				this.Invoke(EnableForward, new object[]{IsEnable});
 			}
 			else
 			{
@@ -939,7 +939,7 @@ namespace CydeRel
 			}
 		}
 
-		delegate void dd2(bool s);
+		delegate void DelegateBool(bool s);
 		private void TabMain_SelectedIndexChanged(object sender, System.EventArgs e)
 		{
 			try
@@ -1865,7 +1865,7 @@ namespace CydeRel
 		private delegate void DelegateUpdateText(Control ControlA, string Title);
 		private delegate WebBrowserA GetCurrentBrowserDD();
 		private delegate string GetTipdd(ToolStripItem item1);
-		private delegate string dd3();
+		private delegate string DelegateGetString();
 
 
 		private void TabMain_MouseDoubleClick(object sender, MouseEventArgs e)
