@@ -492,8 +492,7 @@ namespace CydeRel
 			}
 			else
 			{
-				string URL = CurrentToolStripItem.ToolTipText;
-				return URL;
+				return CurrentToolStripItem.ToolTipText;
 			}
 		}
 
@@ -521,8 +520,7 @@ namespace CydeRel
 			else
 			{
 				// Each tab page holds its browser as its first control.
-				WebBrowserA CurrentBrowser = TabMain.SelectedTab.Controls[0] as WebBrowserA;
-				return CurrentBrowser;
+				return TabMain.SelectedTab.Controls[0] as WebBrowserA;
 			}
 		}
 
@@ -559,10 +557,10 @@ namespace CydeRel
 					{
 						AlvafenProtocol.LastActionURL = URL as string;
 						byte[] PostBytes = PostData as byte[];
-						string bb = Encoding.ASCII.GetString(PostBytes);
+						string PostBody = Encoding.ASCII.GetString(PostBytes);
 						// The last character of the decoded POST body is dropped. For example,
 						// "a=1&b=2" plus one trailing byte is stored as "a=1&b=2".
-						AlvafenProtocol.LastPostData = bb.Substring(0,bb.Length - 1);
+						AlvafenProtocol.LastPostData = PostBody.Substring(0,PostBody.Length - 1);
 					}
 				}
 			}
@@ -948,8 +946,7 @@ namespace CydeRel
 				
 				// Any failure here, such as a tab with no URL yet, is ignored so that switching
 				// tabs never shows an error.
-				var s0 = ((WebBrowserA)TabMain.SelectedTab.Controls[0]).Url;
-				string URL0 = s0.ToString();
+				string URL0 = ((WebBrowserA)TabMain.SelectedTab.Controls[0]).Url.ToString();
 
 				UpdateURLText(URL0);
 				Application.DoEvents();

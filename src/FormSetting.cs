@@ -63,7 +63,7 @@ namespace CydeRel
             Marshal.StructureToPtr(struct_IPI, intptrStruct, true);
             // A zero handle applies the option to the process-wide WinINet settings rather than to
             // one session, so every WinINet request in this process picks up the change.
-            bool iReturn = InternetSetOption(IntPtr.Zero, INTERNET_OPTION_PROXY, intptrStruct, Marshal.SizeOf(struct_IPI));
+            InternetSetOption(IntPtr.Zero, INTERNET_OPTION_PROXY, intptrStruct, Marshal.SizeOf(struct_IPI));
             Marshal.FreeHGlobal(struct_IPI.proxy);
             Marshal.FreeHGlobal(struct_IPI.proxyBypass);
             Marshal.FreeCoTaskMem(intptrStruct);
