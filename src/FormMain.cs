@@ -1111,14 +1111,8 @@ namespace CydeRel
 		{
 			if(ToolStripSplitButtonUndo.DropDownItems.Count>0)
 			{
-				// This reopens the URL closed most recently and removes the newest undo entry. The
-				// button is disabled once the list is empty.
-				AddTabBrowser(ToolStripSplitButtonUndo.DropDownItems[ToolStripSplitButtonUndo.DropDownItems.Count-1].ToolTipText);
-				ToolStripSplitButtonUndo.DropDownItems.RemoveAt(ToolStripSplitButtonUndo.DropDownItems.Count-1);
-				if(ToolStripSplitButtonUndo.DropDownItems.Count<1)
-				{
-					ToolStripSplitButtonUndo.Enabled  = false;
-				}
+				// The button acts as the newest undo entry: it reopens the URL closed most recently.
+				UndoItem_Click(ToolStripSplitButtonUndo.DropDownItems[ToolStripSplitButtonUndo.DropDownItems.Count-1], e);
 			}
 
 		}
